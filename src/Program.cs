@@ -9,7 +9,7 @@ namespace DiamonCustomRUU {
         private static Stream _stream = null;
         private static FileStream _writeStream = null;
 
-        private static string _extractPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase).Replace(@"file:\", "");
+        private static string _extractPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
         static void Main(string[] args) {
 
