@@ -35,7 +35,10 @@ namespace DiamonCustomRUU {
                     catch { }
                 }
             }
-            catch { }
+            catch (Exception e) {
+                Console.Error.WriteLine(e.Message);
+                Environment.ExitCode = 1;
+            }
         }
 
         private static void RunProgram() {
